@@ -45,7 +45,7 @@ public class AdsInit : MonoBehaviour {
 			// never again.
 			if(AdsManager.IsInterstitialAdAvailable()){
 				adShowed=true;
-				GameData.ResetAdsCooldown ();
+				ResetAdsCoolDown ();
 				AdsManager.ShowInterstitialAd();
 			}
 		}

@@ -35,6 +35,8 @@ public static class AdsManager {
 				};
 				//Register ad listener
 				Heyzap.HZVideoAd.SetDisplayListener( videoAdListener );
+				//Incentivized ads resume the sound through the same listener
+				Heyzap.HZIncentivizedAd.SetDisplayListener( AdListener );
 
 				//Cache chartboost intarstitial ad for location Default
 				Heyzap.HZInterstitialAd.ChartboostFetchForLocation("Default");

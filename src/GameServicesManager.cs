@@ -93,7 +93,7 @@ public static class GameServicesManager {
 	}
 	public static void ReportMaxDistance(float distance){
 		//Convert meters to decimeters
-		distance=distance/10;
+		distance=distance*10;
 		long numericDistance=(long)distance;
 
 		//Report
