@@ -7,11 +7,11 @@ public class AdsTests : World {
 	[Fact]
 	public void LaunchAdShowsOnceOneIsAvailableAndResetsTheCooldown() {
 		AdsInit ads = new GameObject().AddComponent<AdsInit>();
-		HZInterstitialAd.cached = false;
+		HZInterstitialAd.ad.cached = false;
 		Frames(10);
 		Assert.False(ads.adShowed);
 		Assert.Equal(GameData.adsCooldown - 1, ads.adsCoolDown, 1e-3);
-		HZInterstitialAd.cached = true;
+		HZInterstitialAd.ad.cached = true;
 		Frames(10);
 		Assert.True(ads.adShowed);
 		Assert.Equal(GameData.adsCooldown - 0.9f, ads.adsCoolDown, 1e-3);
@@ -51,7 +51,7 @@ public class AdsTests : World {
 		Frames(1);
 		Assert.True(music.isPlaying);
 		Assert.Equal(2, Count("Ad shown: video"));
-		HZVideoAd.cached = false;
+		HZVideoAd.ad.cached = false;
 		AdsManager.ShowVideoAd();
 		Assert.Equal(2, Count("Ad shown: interstitial"));
 		Assert.True(music.isPlaying);
@@ -60,7 +60,7 @@ public class AdsTests : World {
 	[Fact]
 	public void IncentivizedAndChartboostAdsShowOnlyOnceStartedAndOnline() {
 		HZInterstitialAd.chartboostCached.Add("Default");
-		HZIncentivizedAd.cached = true;
+		HZIncentivizedAd.ad.cached = true;
 		AdsManager.ShowIncentivizedAd();
 		AdsManager.ShowChartboostInterstitialAd();
 		Scenes.Title();

@@ -18,7 +18,7 @@ public abstract class World {
 		Social.localUser = new LocalUser();
 		Social.scores.Clear();
 		Social.achievements.Clear();
-		HZVideoAd.cached = HZInterstitialAd.cached = HZIncentivizedAd.cached = false;
+		HZVideoAd.ad.cached = HZInterstitialAd.ad.cached = HZIncentivizedAd.ad.cached = false;
 		HZInterstitialAd.chartboostCached.Clear();
 		AdsManager.isStarted = false;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
