@@ -39,6 +39,8 @@ AnalyticsIntegration.instance.EventMoreGamesPushed(true);
 AdsManager.FetchIncentivizedAd();
 AdsManager.ShowIncentivizedAd();
 AdsManager.ShowChartboostInterstitialAd();
+//The player closes the ad
+Frames(0.05f);
 Show("Title");
 
 Engine.EndScene();

@@ -29,8 +29,8 @@ public static class AdsManager {
 				//Create listener to add events to the ad state
 				videoAdListener = delegate(string adState, string adTag)
 				{
-					// The listener handles video ad events only; interstitial shows do not pause
-					// or resume the sound.
+					// The listener handles video and incentivized ad events; interstitial shows do
+					// not pause or resume the sound.
 					AdListener(adState,adTag);
 				};
 				//Register ad listener
