@@ -21,7 +21,7 @@ void Show(string title){
 		+", signed in "+Social.localUser.authenticated+", music playing "+MusicSoundManager.instance.audioSource.isPlaying);
 }
 
-Console.WriteLine("== Title");
+Console.WriteLine("== Title scene");
 Scenes.Title();
 Frames(3);
 Engine.PressKey(KeyCode.F9);
@@ -41,7 +41,7 @@ AdsManager.ShowIncentivizedAd();
 AdsManager.ShowChartboostInterstitialAd();
 //The player closes the ad
 Frames(0.05f);
-Show("Title");
+Show("Title, after the menus");
 
 Engine.EndScene();
 CloseCall closeCall=Scenes.Game(new Vector3(0,0,42));
