@@ -22,7 +22,7 @@ public class FollowTarget : MonoBehaviour {
 	void  LateUpdate (){
 		
 		//Follow the target
-		transform.position=new Vector3(transform.position.x,transform.position.y,target.position.z)+offset;
+		transform.position=new Vector3(transform.position.x,transform.position.y,target.position.z+offset.z);
 	}
      
 	//Tunnel help function, to activate when player enter into a tunnel
@@ -69,8 +69,7 @@ public class FollowTarget : MonoBehaviour {
 	
 	IEnumerator ChangeCameraPosition(bool tunnel){
 		float yObjective=0;
-		// Moves 0.1 per frame; the loop only ends when y lands on the target, so start and target
-		// heights must differ by a multiple of 0.1.
+		// Moves 0.1 per frame and stops on the target, whatever the start and target heights.
 		float yChangeStep=0.1f;
 
 		if(tunnel){
@@ -81,7 +80,7 @@ public class FollowTarget : MonoBehaviour {
 		}
 		
 		while(!Mathf.Approximately(transform.position.y,yObjective)){	
-			transform.position=new Vector3(transform.position.x,transform.position.y+yChangeStep,transform.position.z);
+			transform.position=new Vector3(transform.position.x,Mathf.MoveTowards(transform.position.y,yObjective,Mathf.Abs(yChangeStep)),transform.position.z);
 			yield return 0;
 		}
 	}

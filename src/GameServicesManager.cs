@@ -65,11 +65,11 @@ public static class GameServicesManager {
 				GameData.SetGameServicesAuthenticate(true);
 			}
 
+			//Show the new status once it is known
+			if(Settings.instance!=null){
+				Settings.instance.SetGoogleAuthenticatedStatus ();
+			}
 		});
-
-		if(Settings.instance!=null){
-			Settings.instance.SetGoogleAuthenticatedStatus ();
-		}
 	}
 
 	//Sigh out (call from setting button press)

@@ -27,7 +27,8 @@ public class TakeScreenshot : MonoBehaviour {
 				fileName=screenshotPath+"screenshot"+screenshotCount+".png";
 			}while(File.Exists(fileName));
 			
-			//Write the screenshot
+			//Write the screenshot, creating its folder if missing
+			Directory.CreateDirectory(screenshotPath);
 			Application.CaptureScreenshot(fileName,1);
 		}
 	}

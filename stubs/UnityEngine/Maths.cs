@@ -77,6 +77,14 @@ namespace UnityEngine {
 			return Math.Abs(a - b) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-44f);
 		}
 
+		public static float MoveTowards(float current, float target, float maxDelta) {
+			return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
+		}
+
+		public static float Abs(float f) {
+			return Math.Abs(f);
+		}
+
 		public static int RoundToInt(float f) {
 			return (int)Math.Round(f);
 		}

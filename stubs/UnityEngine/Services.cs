@@ -68,7 +68,6 @@ namespace UnityEngine {
 
 		//Writes a blank placeholder image
 		public static void CaptureScreenshot(string filename, int superSize) {
-			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filename)));
 			File.WriteAllBytes(filename, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR4nGNgAAAAAgABSK+kcQAAAABJRU5ErkJggg=="));
 			Debug.Log("Screenshot: " + filename);
 		}
