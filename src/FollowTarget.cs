@@ -74,13 +74,12 @@ public class FollowTarget : MonoBehaviour {
 
 		if(tunnel){
 			yObjective=cameraPositionTunnel.y;
-			yChangeStep*=-1;
 		}else{
 			yObjective=cameraPosition.y;
 		}
 		
 		while(!Mathf.Approximately(transform.position.y,yObjective)){	
-			transform.position=new Vector3(transform.position.x,Mathf.MoveTowards(transform.position.y,yObjective,Mathf.Abs(yChangeStep)),transform.position.z);
+			transform.position=new Vector3(transform.position.x,Mathf.MoveTowards(transform.position.y,yObjective,yChangeStep),transform.position.z);
 			yield return 0;
 		}
 	}

@@ -81,10 +81,6 @@ namespace UnityEngine {
 			return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
 		}
 
-		public static float Abs(float f) {
-			return Math.Abs(f);
-		}
-
 		public static int RoundToInt(float f) {
 			return (int)Math.Round(f);
 		}
