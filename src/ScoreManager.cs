@@ -198,7 +198,7 @@ public class ScoreManager : MonoBehaviour {
 		GameData.SetNumPlaysToday(NumPlaysData.instance.numPlays);
 
 		//Show rate us dialog?
-		bool showRate=true;
+		bool showAd=true;
 		// The rate-us dialog needs a new daily best distance, at least 2 plays today and at least
 		// 2 days of play.
 		if(GameData.GetShowRateUsDialog()){
@@ -209,13 +209,13 @@ public class ScoreManager : MonoBehaviour {
 				if(NumPlaysData.instance.numPlays>=2 && NumPlaysData.instance.numDays>=2){
 					UIManager.instance.ShowRateUsDialog();
 					// Showing the rate-us dialog suppresses the ad for this game over.
-					showRate=false; //Not show call interstitial ad
+					showAd=false; //Not show call interstitial ad
 				}
 			}
 		}
 
 		//Show interstitial ad before go to title screen
-		if(AdsInit.instance.adsCoolDown<=0 && showRate){
+		if(AdsInit.instance.adsCoolDown<=0 && showAd){
 			// Game over uses the video ad path, which falls back to an interstitial when no video
 			// is ready.
 			AdsManager.ShowVideoAd ();
